@@ -1,0 +1,6 @@
+using System.Windows.Forms;
+
+namespace Registration.Controls
+{	
+	public enum TextBoxMode { Text, Email, Http, Password };
+}
