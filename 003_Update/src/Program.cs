@@ -68,8 +68,7 @@ namespace Update
         }
         static string GetFileInAppDirectory(string relPath)
         {
-            string exePath = Path.GetDirectoryName(Assembly.GetCallingAssembly().GetName().CodeBase);
-            exePath = exePath.Remove(0, 6); // Strip file:/
+            string exePath = Path.GetDirectoryName(new Uri(Assembly.GetCallingAssembly().GetName().CodeBase).LocalPath);
             return exePath + @"\" + relPath;
         }
     }

@@ -31,6 +31,7 @@ namespace Update.Framework
 
         public void InstallUpdates(System.Windows.Forms.IWin32Window owner)
         {
+            new UpdateDialog().ShowDialog(owner);
         }
     }
 }

@@ -7,8 +7,7 @@ namespace Registration.Utilities
     {
         public static string GetFileInAppDirectory(string relPath)
         {
-            string path = Path.GetDirectoryName(Assembly.GetCallingAssembly().GetName().CodeBase);
-            path = path.Remove(0, 6);
+            string path = Path.GetDirectoryName(new System.Uri(Assembly.GetCallingAssembly().GetName().CodeBase).LocalPath);
             return path + "\\" + relPath;
         }
 

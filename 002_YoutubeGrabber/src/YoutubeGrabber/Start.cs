@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using System.IO;
 using YoutubeGrabber.Taf;
 using YoutubeGrabber.Controls;
-using ClipExtractor.Shared.Utilities;
+using Registration.Utilities;
 using YoutubeGrabber.Multimedia;
 
 namespace YoutubeGrabber

@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using ClipExtractor.Shared.Utilities;
+using Registration.Utilities;
 
 namespace YoutubeGrabber.Multimedia
 {
