@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
-using System.Windows.Forms;
 using Registration.Enum;
 using Registration.Utilities;
 
@@ -17,12 +16,12 @@ namespace Registration.Managers
     {
         public static string RegistrationFile
         {
-            get { return Application.StartupPath + "\\registration.dat"; }
+            get { return FileManager.GetFileInAppDirectory("registration.dat"); }
         }
 
         public static string TrialFile
         {
-            get { return Application.StartupPath + "\\trial.dat"; }
+            get { return FileManager.GetFileInAppDirectory("trial.dat"); }
         }
 
         public object GetSetting(RegFileSetting setting)
