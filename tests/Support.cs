@@ -105,6 +105,15 @@ namespace Tests
         }
 
         /// <summary>
+        /// The message of a message box; null for any other window.
+        /// </summary>
+        public static string MessageText(Form form)
+        {
+            FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+            return text == null ? null : (string)text.GetValue(form);
+        }
+
+        /// <summary>
         /// Pumps window messages until done holds, for at most the given seconds.
         /// </summary>
         public static void WaitFor(Func<bool> done, int seconds)
