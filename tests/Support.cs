@@ -30,7 +30,8 @@ namespace Tests
         {
         }
 
-        static Support()
+        [System.Runtime.CompilerServices.ModuleInitializer]
+        internal static void EnterProgram()
         {
             AppDomain.CurrentDomain.ExecuteAssembly(typeof(Support).Assembly.Location);
         }
@@ -59,9 +60,27 @@ namespace Tests
             File.Delete(SettingManager.TrialFile);
         }
 
+        /// <summary>
+        /// A private field of owner, declared by its class or a base class.
+        /// </summary>
         public static T Field<T>(object owner, string name)
         {
-            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+            for (Type type = owner.GetType(); ; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic);
+                if (field != null)
+                    return (T)field.GetValue(owner);
+            }
+        }
+
+        public static void Call(object owner, string method)
+        {
+            owner.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(owner, new object[] { null, EventArgs.Empty });
+        }
+
+        public static void SetField(object owner, string name, object value)
+        {
+            owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(owner, value);
         }
 
         /// <summary>
@@ -139,5 +158,13 @@ namespace Tests
             Assert.True(process.WaitForExit(60000));
             return process;
         }
+    }
+}
+
+namespace System.Runtime.CompilerServices
+{
+    [AttributeUsage(AttributeTargets.Method)]
+    internal sealed class ModuleInitializerAttribute : Attribute
+    {
     }
 }
