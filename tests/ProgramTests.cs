@@ -98,6 +98,8 @@ namespace Tests
         public void Dispose()
         {
             watcher.Dispose();
+            FormsContainer.Instance.Invoke(new MethodInvoker(FormsContainer.Instance.Close));
+            thread.Join(10000);
             updateServer.Stop();
             videoSite.Stop();
             WebRequest.DefaultWebProxy = null;

@@ -1,6 +1,7 @@
 // Stand-in for the video site, which can't be had. From a folder of videos (ID.flv, with an
 // optional ID.txt holding the title on its first line and the description on its second) it serves
-// the watch page that MovieFinder reads, /watch?v=ID, and the video it names, /get_video?video_id=ID.
+// a home page listing them, the watch page that MovieFinder reads, /watch?v=ID, and the video it
+// names, /get_video?video_id=ID.
 // The program reaches it as a proxy (http_proxy), since Finder's addresses name the site's own host.
 using System;
 using System.IO;
@@ -17,6 +18,13 @@ namespace Servers
         {
             return new HttpServer(port, delegate (HttpRequest request)
             {
+                if (request.Path == "/")
+                {
+                    string links = "";
+                    foreach (string file in Directory.GetFiles(videosFolder, "*.flv"))
+                        links += "<a href=\"/watch?v=" + Path.GetFileNameWithoutExtension(file) + "\">" + Path.GetFileNameWithoutExtension(file) + "</a>\n";
+                    return HttpReply.Text("text/html; charset=utf-8", "<html><body>\n" + links + "</body></html>");
+                }
                 Match watch = Regex.Match(request.Path, "^/watch\\?(?:.*&)?v=([\\w-]+)");
                 Match video = Regex.Match(request.Path, "^/get_video\\?(?:.*&)?video_id=([\\w-]+)");
                 string id = watch.Success ? watch.Groups[1].Value : video.Groups[1].Value;
