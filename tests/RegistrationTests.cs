@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Registration.Controls;
 using Registration.Enum;
@@ -89,28 +90,50 @@ namespace Tests
         }
 
         [Fact]
-        public void FaxRegistration_StoresTheUserToAwaitActivation_WhichTheServiceRefuses()
+        public void FaxRegistration_StoresTheUserToAwaitActivation_WhichTheServiceRefuses_OfferingReactivation()
         {
             User user = new User { FirstName = "Ann", LastName = "Lee", Email = "ann@mail.example", Serial = "AB-12" };
             Support.RunUi(() => new PhoneRegForm(user).ShowDialog(), form => Support.Field<Button>(form, "cancelButton").PerformClick());
             Assert.True(UserManager.IsEmpty());
 
-            DialogResult result = DialogResult.None;
-            Support.RunUi(() => result = new PhoneRegForm(user).ShowDialog(), form => Support.Field<Button>(form, "okButton").PerformClick());
-            Assert.Equal(DialogResult.OK, result);
+            List<string> messages = new List<string>();
+            Support.RunUi(() => new StartForm("Clip Extractor").ShowDialog(), form =>
+            {
+                if (Support.MessageText(form) != null)
+                {
+                    messages.Add(Support.MessageText(form));
+                    form.Close();
+                }
+                else if (form is PhoneRegForm)
+                {
+                    Support.Field<Button>(form, "okButton").PerformClick();
+                }
+                else if (messages.Count == 0)
+                {
+                    Support.Field<TextBox>(form, "firstNameTextBox").Text = user.FirstName;
+                    Support.Field<TextBox>(form, "lastNameTextBox").Text = user.LastName;
+                    Support.Field<UTextBox>(form, "emailTextBox").Text = user.Email;
+                    Support.Field<TextBox>(form, "serialTextBox").Text = user.Serial;
+                    Support.Field<Button>(form, "buttonFaxReg").PerformClick();
+                }
+            });
+            Assert.Equal(new[] { "You have been successfully registered." }, messages);
             Assert.Equal("ann@mail.example", UserManager.GetUser().Email);
             Assert.Equal("AB-12", UserManager.GetUser().Serial);
             Assert.Equal(StartUpFunctions.ActivationState.WaitForActivation, new SettingManager().GetActivationState());
 
-            // The next start asks the service behind the wait form and offers reactivation.
+            // The next start asks the service behind the wait form; yes to reactivation opens it.
             bool verified = true;
             List<string> seen = Support.RunUi(() => verified = RegistrationManager.VerifyActivateState("Clip Extractor"), form =>
             {
                 if (Support.MessageText(form) != null)
+                    form.Controls.OfType<Button>().First(button => button.Text.Contains("Yes")).PerformClick();
+                else if (form is StartForm)
                     form.Close();
             });
             Assert.False(verified);
             Assert.Contains("Awaiting confirmation...", seen);
+            Assert.Contains("It looks like your computer hardware has been modified. Please fill-in the reactivation form in order to confirm your identity.", seen);
             Assert.Equal(StartUpFunctions.ActivationState.WaitForActivation, new SettingManager().GetActivationState());
         }
 

@@ -69,7 +69,7 @@ namespace Update
         static string GetFileInAppDirectory(string relPath)
         {
             string exePath = Path.GetDirectoryName(new Uri(Assembly.GetCallingAssembly().GetName().CodeBase).LocalPath);
-            return exePath + @"\" + relPath;
+            return Path.Combine(exePath, relPath);
         }
     }
 }
