@@ -7,8 +7,10 @@ using System.Net;
 using System.Threading;
 using System.Windows.Forms;
 using ClipExtractor.Shared.IEtoolbar;
+using ClipExtractor.Shared.Utilities;
 using Microsoft.Win32;
 using Servers;
+using SHDocVw;
 using Xunit;
 using YoutubeGrabber;
 using YoutubeGrabber.Multimedia;
@@ -39,6 +41,19 @@ namespace Tests
             {
                 Registry.CurrentUser.DeleteSubKeyTree(ButtonManager.ExtensionKey, false);
             }
+        }
+    }
+
+    public class StartPageTests
+    {
+        [Fact]
+        public void Start_PrefillsTheAddressOfTheInternetExplorerWindow()
+        {
+            Assert.Equal("", IEutilities.GetActiveIEUrl());
+            ShellWindows.Add(new InternetExplorer { FullName = @"C:\Windows\explorer.exe", LocationURL = @"file:///C:/Videos" });
+            ShellWindows.Add(new InternetExplorer { FullName = @"C:\Program Files\Internet Explorer\IEXPLORE.EXE", LocationURL = "http://www.youtube.com/watch?v=clip1" });
+
+            Assert.Equal("http://www.youtube.com/watch?v=clip1", Support.Field<TextBox>(new Start(), "url").Text);
         }
     }
 

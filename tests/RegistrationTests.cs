@@ -218,6 +218,16 @@ namespace Tests
         }
 
         [Fact]
+        public void FileManager_FindsTheCallersFolderAndSplitsPaths()
+        {
+            Assert.Equal(Support.BinFolder + "\\ffmpeg.exe", FileManager.GetFileInAppDirectory("ffmpeg.exe"));
+            Assert.Equal("/videos/report.tar", FileManager.ReplaceFileExtension("/videos/report.tar.gz", ""));
+            Assert.Equal("/videos/clip.avi", FileManager.ReplaceFileExtension("/videos/clip", ".avi"));
+            Assert.Equal("report.tar", FileManager.GetFileNameWithoutFolderNorExtension("/videos/report.tar.gz"));
+            Assert.Equal("/videos", FileManager.GetFileFolder("/videos/clip.flv"));
+        }
+
+        [Fact]
         public void GetHardwareId_ReadsThisMachineAndWritesItsBlockToTheLog()
         {
             string log = Application.StartupPath + "\\log.txt";
