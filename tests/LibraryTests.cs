@@ -72,8 +72,7 @@ namespace Tests
                 foreach (string library in Directory.GetFiles(Support.BinFolder, "*.dll"))
                     File.Copy(library, Path.Combine(folder, Path.GetFileName(library)));
                 // The program restarted: a script that leaves a mark in the folder it runs in.
-                File.WriteAllText(Path.Combine(folder, "ClipExtractor.exe"), "#!/bin/sh\ntouch restarted\n");
-                System.Diagnostics.Process.Start("chmod", "+x \"" + Path.Combine(folder, "ClipExtractor.exe") + "\"").WaitForExit();
+                Support.WriteScript(Path.Combine(folder, "ClipExtractor.exe"), "touch restarted\n");
                 using (ZipArchive zip = ZipFile.Open(Path.Combine(folder, "update.zip"), ZipArchiveMode.Create))
                 {
                     foreach (string name in new[] { "one.txt", "two.txt", "..\\outside.txt" })

@@ -79,20 +79,14 @@ namespace Tests
             // As http_proxy does for the program.
             WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + Support.VideoPort);
 
-            watcher = new System.Threading.Timer(delegate
+            watcher = Support.WatchWindows(200, delegate (Form form)
             {
-                foreach (Form form in new List<Form>(Application.OpenForms.Cast<Form>()))
-                {
-                    string message = form.IsHandleCreated ? Support.MessageText(form) : null;
-                    if (message != null)
-                        form.BeginInvoke(new MethodInvoker(delegate
-                        {
-                            if (!form.Visible) return;
-                            lock (Messages) Messages.Add(message);
-                            form.Close();
-                        }));
-                }
-            }, null, 200, 200);
+                string message = Support.MessageText(form);
+                if (message == null || !form.Visible)
+                    return;
+                lock (Messages) Messages.Add(message);
+                form.Close();
+            });
             thread = new Thread(() => Application.Run(FormsContainer.Instance));
             thread.SetApartmentState(ApartmentState.STA);
             thread.IsBackground = true;

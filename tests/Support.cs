@@ -84,9 +84,33 @@ namespace Tests
         }
 
         /// <summary>
-        /// Runs action on a new UI thread. While it runs, each visible window (the windows of other
-        /// threads too) is handed to answer every 200 ms on its own thread; the captions of the
-        /// windows seen are returned.
+        /// Hands each visible window (the windows of every thread) to answer every 200 ms, on the
+        /// window's own thread, until the returned timer is disposed.
+        /// </summary>
+        public static System.Threading.Timer WatchWindows(int delay, Action<Form> answer)
+        {
+            return new System.Threading.Timer(delegate
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (form.Visible && form.IsHandleCreated)
+                        form.BeginInvoke(new MethodInvoker(delegate { answer(form); }));
+                }
+            }, null, delay, 200);
+        }
+
+        /// <summary>
+        /// Writes a shell script that can be run.
+        /// </summary>
+        public static void WriteScript(string path, string text)
+        {
+            File.WriteAllText(path, "#!/bin/sh\n" + text);
+            Process.Start("chmod", "+x \"" + path + "\"").WaitForExit();
+        }
+
+        /// <summary>
+        /// Runs action on a new UI thread. While it runs, each visible window is handed to answer
+        /// (see WatchWindows); the captions of the windows seen are returned.
         /// </summary>
         public static List<string> RunUi(Action action, Action<Form> answer)
         {
@@ -94,17 +118,12 @@ namespace Tests
             Exception error = null;
             Thread thread = new Thread(delegate ()
             {
-                System.Threading.Timer timer = new System.Threading.Timer(delegate
+                System.Threading.Timer timer = WatchWindows(500, delegate (Form form)
                 {
-                    foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
-                    {
-                        if (!form.Visible || !form.IsHandleCreated)
-                            continue;
-                        lock (seen)
-                            if (!seen.Contains(form.Text)) seen.Add(form.Text);
-                        form.BeginInvoke(new MethodInvoker(delegate { answer(form); }));
-                    }
-                }, null, 500, 200);
+                    lock (seen)
+                        if (!seen.Contains(form.Text)) seen.Add(form.Text);
+                    answer(form);
+                });
                 try
                 {
                     action();

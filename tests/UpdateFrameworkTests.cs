@@ -37,8 +37,7 @@ namespace Tests
             string started = Path.Combine(updates, "started");
             // The updater that the tests' config names: it tells the folder it was started in.
             string updater = Path.Combine(Environment.CurrentDirectory, "update-probe.sh");
-            File.WriteAllText(updater, "#!/bin/sh\npwd > \"" + started + "\"\n");
-            System.Diagnostics.Process.Start("chmod", "+x \"" + updater + "\"").WaitForExit();
+            Support.WriteScript(updater, "pwd > \"" + started + "\"\n");
             string download = Application.StartupPath + "\\update.zip";
             HttpServer server = Support.Start(UpdateServer.Create(Support.UpdatePort, "99.0", updates));
             try
