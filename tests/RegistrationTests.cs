@@ -135,6 +135,16 @@ namespace Tests
             Assert.Contains("Awaiting confirmation...", seen);
             Assert.Contains("It looks like your computer hardware has been modified. Please fill-in the reactivation form in order to confirm your identity.", seen);
             Assert.Equal(StartUpFunctions.ActivationState.WaitForActivation, new SettingManager().GetActivationState());
+
+            // Without the server the account counts as not yet active.
+            licenceServer.Stop();
+            seen = Support.RunUi(() => verified = RegistrationManager.VerifyActivateState("Clip Extractor"), form =>
+            {
+                if (Support.MessageText(form) != null)
+                    form.Close();
+            });
+            Assert.False(verified);
+            Assert.Contains("Awaiting confirmation...", seen);
         }
 
         [Fact]

@@ -51,7 +51,8 @@ namespace Registration.Utilities
             StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             thread = new Thread(CheckAccountState);
             thread.IsBackground = true;
-            thread.Start();			
+            // The check starts once the dialog is shown, so its handle exists when the result comes back.
+            Shown += delegate { thread.Start(); };
             ShowDialog();			
         }
 		
@@ -60,7 +61,15 @@ namespace Registration.Utilities
            SecuritySystem system = new SecuritySystem();
             User user = UserManager.GetUser();
 
-            bool val = system.CheckActiveStatus(user.Serial, StartUpFunctions.GetHardwareId());
+            bool val = false;
+            try
+            {
+                val = system.CheckActiveStatus(user.Serial, StartUpFunctions.GetHardwareId());
+            }
+            catch (System.Exception)
+            {
+                // A service that can't be reached counts as an account not yet active.
+            }
             if (val)
             {
                 user.HardwareId = StartUpFunctions.GetHardwareId();
