@@ -183,13 +183,22 @@ namespace Tests
         }
 
         [Fact]
-        public void StartWithAnAddressWithoutAVideo_ShowsTheErrorAndGoesBackToStart()
+        public void StartWithAnAddressWithoutAVideoOrAFailedConversion_ShowsTheErrorAndGoesBackToStart()
         {
             Start start = (Start)window.CurrentPage();
             StartWith(start, "http://www.youtube.com/watch?v=missing", Path.Combine(window.Folder, "missing.avi"));
             Support.WaitFor(() => window.Messages.Count > 1, 30);
 
             Assert.Contains("404", window.Messages[1]);
+            Support.WaitFor(() => window.CurrentPage() == start, 10);
+
+            // MP4 for iPod names libfaac, which this ffmpeg lacks: the download is kept.
+            window.Ui(() => Support.Field<ComboBox>(start, "formatCombo").SelectedIndex = 2);
+            StartWith(start, "www.youtube.com/watch?v=clip1", Path.Combine(window.Folder, "ipod.mp4"));
+            Support.WaitFor(() => window.Messages.Count > 2, 60);
+
+            Assert.Contains("could not be converted", window.Messages[2]);
+            Assert.True(File.Exists(Path.Combine(window.Folder, "ipod.flv")));
             Support.WaitFor(() => window.CurrentPage() == start, 10);
         }
 
@@ -201,7 +210,7 @@ namespace Tests
             Label blinking = window.Ui(() =>
             {
                 Support.Field<TextBox>(start, "url").Text = address;
-                Support.SetField(start, "currentPath", file);
+                Support.Field<TextBox>(start, "textBoxFolder").Text = file;
                 Support.Call(start, "StartPicture_Click");
                 object timer = Support.Field<object>(start, "timer");
                 return timer == null ? null : (Label)timer.GetType().GetProperty("Control").GetValue(timer);

@@ -78,11 +78,6 @@ namespace Tests
             owner.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(owner, new object[] { null, EventArgs.Empty });
         }
 
-        public static void SetField(object owner, string name, object value)
-        {
-            owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(owner, value);
-        }
-
         /// <summary>
         /// Hands each visible window (the windows of every thread) to answer every 200 ms, on the
         /// window's own thread, until the returned timer is disposed.

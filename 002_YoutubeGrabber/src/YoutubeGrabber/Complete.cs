@@ -55,6 +55,7 @@ namespace YoutubeGrabber
          Process p = new Process();
          p.StartInfo.FileName = this.outputFile;
          p.Start();
+         p.Close();
       }
       private System.Windows.Forms.LinkLabel linkLabelEmailVideo;
       private System.ComponentModel.IContainer components = null;

@@ -31,8 +31,8 @@ namespace YoutubeGrabber
 
         private System.ComponentModel.IContainer components = null;
         /// <summary>
-        /// Kept equal to textBoxFolder only where set in code; text typed by hand is not copied
-        /// here, so Start uses the last path set in code.
+        /// The path of textBoxFolder, taken again when Start is clicked, so a path typed by hand
+        /// counts too.
         /// </summary>
         private string currentPath;
 
@@ -296,6 +296,7 @@ namespace YoutubeGrabber
                 GMessageBox.ShowExclamation(ex.Message);
                 SetFilePathInTextBox();
             }
+            dialog.Dispose();
         }
 
         private void Start_Load(object sender, EventArgs e)
@@ -339,6 +340,7 @@ namespace YoutubeGrabber
 
         private void StartPicture_Click(object sender, EventArgs e)
         {
+            currentPath = textBoxFolder.Text;
             string folder = FileManager.GetFileFolder(currentPath);
             string name = FileManager.GetFileNameWithoutFolderNorExtension(currentPath);
 

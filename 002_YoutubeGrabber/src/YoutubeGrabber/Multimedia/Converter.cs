@@ -90,11 +90,15 @@ namespace YoutubeGrabber.Multimedia
 
 
             p.Start();
-            // Waits at most 120000 ms, which is two minutes; a longer encode is killed below and
-            // its output may be incomplete.
+            // Waits at most 120000 ms, which is two minutes; a longer encode is killed below and,
+            // like one that fails, keeps the source and raises no ConvertationEnded.
             p.WaitForExit(120000);
 
+            bool converted = p.HasExited && p.ExitCode == 0;
             if (!p.HasExited) { p.Kill(); }
+            p.Close();
+            if (!converted)
+                throw new ApplicationException("The video could not be converted; the download is kept as " + this.inputFile);
 
 
             if (this.ConvertationEnded != null)
