@@ -61,7 +61,7 @@ namespace Tests
     public class UpdateProgramTests
     {
         [Fact]
-        public void UpdateExe_UnpacksUpdateZipInItsFolderSkippingEscapingEntriesAndRestartsTheProgram()
+        public void UpdateExe_UnpacksUpdateZipWithItsFoldersInItsFolderSkippingEscapingEntriesAndRestartsTheProgram()
         {
             string root = Support.NewFolder();
             string folder = Path.Combine(root, "app");
@@ -75,7 +75,8 @@ namespace Tests
                 Support.WriteScript(Path.Combine(folder, "ClipExtractor.exe"), "touch restarted\n");
                 using (ZipArchive zip = ZipFile.Open(Path.Combine(folder, "update.zip"), ZipArchiveMode.Create))
                 {
-                    foreach (string name in new[] { "one.txt", "two.txt", "..\\outside.txt" })
+                    zip.CreateEntry("docs/");
+                    foreach (string name in new[] { "one.txt", "docs/two.txt", "..\\outside.txt" })
                         using (StreamWriter writer = new StreamWriter(zip.CreateEntry(name).Open()))
                             writer.Write(name);
                 }
@@ -83,7 +84,7 @@ namespace Tests
                 Support.RunProgram(Path.Combine(folder, "Update.exe"), "", folder);
 
                 Assert.Equal("one.txt", File.ReadAllText(Path.Combine(folder, "one.txt")));
-                Assert.Equal("two.txt", File.ReadAllText(Path.Combine(folder, "two.txt")));
+                Assert.Equal("docs/two.txt", File.ReadAllText(Path.Combine(folder, "docs", "two.txt")));
                 Assert.False(File.Exists(Path.Combine(root, "outside.txt")));
                 Support.WaitFor(() => File.Exists(Path.Combine(folder, "restarted")), 10);
             }

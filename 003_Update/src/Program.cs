@@ -35,6 +35,12 @@ namespace Update
                 {
                     continue;
                 }
+                // The entry's folder is made first; a folder entry needs nothing more.
+                Directory.CreateDirectory(Path.GetDirectoryName(targetPath));
+                if (entry.IsDirectory)
+                {
+                    continue;
+                }
                 Stream input = zipFile.GetInputStream(entry.ZipFileIndex);
                 // FileMode.Create truncates any existing file of the same name.
                 Stream output = new FileStream(targetPath, FileMode.Create, FileAccess.Write);
