@@ -120,14 +120,14 @@ namespace Tests
             try
             {
                 Hashtable items = new Hashtable();
-                items["user"] = "ann";
+                items["user"] = "ann & bob=1+\u00e9";
                 ServerCommunicator communicator = new ServerCommunicator();
 
-                Assert.Equal("POST /check application/x-www-form-urlencoded &RequestType=login&user=ann",
+                Assert.Equal("POST /check application/x-www-form-urlencoded &RequestType=login&user=ann+%26+bob%3d1%2b%e9",
                     communicator.Post(items, "login", "http://127.0.0.1:" + server.Port + "/check", null));
                 // The address names a host that only the proxy knows.
                 ProxyData proxy = new ProxyData { Name = "127.0.0.1", Port = server.Port, User = "", Password = "" };
-                Assert.Equal("POST /check application/x-www-form-urlencoded &RequestType=login&user=ann",
+                Assert.Equal("POST /check application/x-www-form-urlencoded &RequestType=login&user=ann+%26+bob%3d1%2b%e9",
                     communicator.Post(items, "login", "http://updates.example/check", proxy));
                 Assert.Null(communicator.OpenStream(items, "login", "", null));
             }

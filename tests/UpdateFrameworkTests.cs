@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
@@ -30,7 +31,7 @@ namespace Tests
         }
 
         [Fact]
-        public void InstallUpdates_DownloadsTheUpdateBesideTheProgramAndStartsTheUpdater()
+        public void InstallUpdates_DownloadsTheUpdateBesideTheProgramAndStartsTheUpdaterOrTellsWhyNot()
         {
             string updates = Support.NewFolder();
             File.WriteAllText(Path.Combine(updates, "update.zip"), "the update");
@@ -42,14 +43,27 @@ namespace Tests
             HttpServer server = Support.Start(UpdateServer.Create(Support.UpdatePort, "99.0", updates));
             try
             {
-                Support.RunUi(() => new UpdateManager().InstallUpdates(null), form =>
+                // The dialog closes by itself once the updater has started, or once it has told why not.
+                List<string> messages = new List<string>();
+                Action<Form> answer = form =>
                 {
-                    if (File.Exists(started))
+                    if (Support.MessageText(form) != null)
+                    {
+                        messages.Add(Support.MessageText(form));
                         form.Close();
-                });
+                    }
+                };
+                Support.RunUi(() => new UpdateManager().InstallUpdates(null), answer);
 
                 Assert.Equal("the update", File.ReadAllText(download));
                 Assert.Equal(Path.GetFullPath(Application.StartupPath), File.ReadAllText(started).Trim());
+                Assert.Empty(messages);
+
+                File.Delete(Path.Combine(updates, "update.zip"));
+                File.Delete(started);
+                Support.RunUi(() => new UpdateManager().InstallUpdates(null), answer);
+                Assert.Contains("404", Assert.Single(messages));
+                Assert.False(File.Exists(started));
             }
             finally
             {

@@ -32,15 +32,31 @@ namespace Update.Framework
 
         private void DownloadUpdates()
         {
-            WebClient webClient = new WebClient();
-            webClient.DownloadFile(ConfigurationManager.AppSettings["updatesPath"] + UpdateFileName, Application.StartupPath + "\\" + UpdateFileName);
+            string error = null;
+            try
+            {
+                using (WebClient webClient = new WebClient())
+                    webClient.DownloadFile(ConfigurationManager.AppSettings["updatesPath"] + UpdateFileName, Application.StartupPath + "\\" + UpdateFileName);
 
-            // start the configured update application
-            ProcessStartInfo updaterInfo = new ProcessStartInfo();
-            updaterInfo.CreateNoWindow = true;
-            updaterInfo.FileName = ConfigurationManager.AppSettings["updateApplication"];
-            updaterInfo.WorkingDirectory = Application.StartupPath;
-            Process.Start(updaterInfo);
+                // start the configured update application
+                ProcessStartInfo updaterInfo = new ProcessStartInfo();
+                updaterInfo.CreateNoWindow = true;
+                updaterInfo.FileName = ConfigurationManager.AppSettings["updateApplication"];
+                updaterInfo.WorkingDirectory = Application.StartupPath;
+                Process.Start(updaterInfo);
+            }
+            catch (Exception ex)
+            {
+                error = ex.Message;
+            }
+            // Unless the user has closed it, the dialog tells why the update failed, if it did, and closes.
+            if (IsHandleCreated)
+                BeginInvoke(new MethodInvoker(delegate
+                {
+                    if (error != null)
+                        MessageBox.Show(this, error, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    Close();
+                }));
         }
 
         private void InitializeComponent()

@@ -20,8 +20,8 @@ namespace Update.Framework
 
             try
             {
-                var updateService = new UpdateService.UpdateService();
-                return updateService.CanUpdate(currentVersion);
+                using (var updateService = new UpdateService.UpdateService())
+                    return updateService.CanUpdate(currentVersion);
             }
             catch
             {

@@ -3,6 +3,7 @@ using System.Net;
 using System.IO;
 using System.Collections;
 using System.Text;
+using System.Web;
 
 namespace Update.Framework.Communication
 {
@@ -46,7 +47,7 @@ namespace Update.Framework.Communication
             StringBuilder sb = new StringBuilder(string.Format("&{0}={1}", "RequestType", requestType));
             foreach (object str in items.Keys)
             {
-                sb.Append(string.Format("&{0}={1}", str, items[str]));
+                sb.Append(string.Format("&{0}={1}", HttpUtility.UrlEncode(str.ToString(), Encoding.GetEncoding(1252)), HttpUtility.UrlEncode(Convert.ToString(items[str]), Encoding.GetEncoding(1252))));
             }
             LoginRequest.Method = "POST";
             Encoding encoding = Encoding.GetEncoding(1252);
@@ -66,14 +67,17 @@ namespace Update.Framework.Communication
         /// <param name="requestType">Type of request</param>
         /// <param name="serverAddress">Address of the server</param>
         /// <param name="proxy">Proxy authentication information</param>
-        /// <returns>The server's response</returns>
+        /// <returns>The server's response; null without a server address</returns>
         public string Post(Hashtable items, string requestType, string serverAddress, ProxyData proxy)
         {
             Encoding enc = Encoding.UTF8;
-            StreamReader readStream = new StreamReader(OpenStream(items, requestType, serverAddress, proxy), enc, true);
-            String retVal = readStream.ReadToEnd();
-            readStream.Close();
-            return retVal;
+            Stream stream = OpenStream(items, requestType, serverAddress, proxy);
+            if (stream == null) return null;
+            using (StreamReader readStream = new StreamReader(stream, enc, true))
+            {
+                String retVal = readStream.ReadToEnd();
+                return retVal;
+            }
         }
     }
 }
