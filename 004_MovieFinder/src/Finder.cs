@@ -114,9 +114,8 @@ namespace MovieFinder
             Regex r;
             Match m;
 
-            // Takes everything after the first "v=" to the end of the string, so any later query
-            // parts stay in the id.
-            r = new Regex(".*?v=(.*?)$");
+            // Takes what follows the first "v=" up to the next query part or the end of the string.
+            r = new Regex(".*?v=([^&]*)");
             m = r.Match(url);
 
             // Group count is always at least 2 here, so success alone decides.
