@@ -56,6 +56,7 @@ namespace Tests
                 Support.RunUi(() => new UpdateManager().InstallUpdates(null), answer);
 
                 Assert.Equal("the update", File.ReadAllText(download));
+                Support.WaitFor(() => File.Exists(started) && new FileInfo(started).Length > 0, 10);
                 Assert.Equal(Path.GetFullPath(Application.StartupPath), File.ReadAllText(started).Trim());
                 Assert.Empty(messages);
 
