@@ -44,13 +44,13 @@ namespace Update.Framework.Communication
                 LoginRequest.Proxy = WebProxy.GetDefaultProxy();
             }
 
+            Encoding encoding = Encoding.GetEncoding(1252);
             StringBuilder sb = new StringBuilder(string.Format("&{0}={1}", "RequestType", requestType));
             foreach (object str in items.Keys)
             {
-                sb.Append(string.Format("&{0}={1}", HttpUtility.UrlEncode(str.ToString(), Encoding.GetEncoding(1252)), HttpUtility.UrlEncode(Convert.ToString(items[str]), Encoding.GetEncoding(1252))));
+                sb.Append(string.Format("&{0}={1}", HttpUtility.UrlEncode(str.ToString(), encoding), HttpUtility.UrlEncode(Convert.ToString(items[str]), encoding)));
             }
             LoginRequest.Method = "POST";
-            Encoding encoding = Encoding.GetEncoding(1252);
             Byte[] buffer = encoding.GetBytes(sb.ToString());
             LoginRequest.ContentLength = buffer.Length;
             Stream PostData = LoginRequest.GetRequestStream();
