@@ -5,8 +5,6 @@ using System.IO;
 using System.Reflection;
 using System.Threading;
 using ICSharpCode.SharpZipLib.Zip;
-using System.Diagnostics;
-using System.Threading;
 
 namespace Update
 {
