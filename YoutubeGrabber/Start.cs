@@ -18,11 +18,11 @@ namespace YoutubeGrabber
         private System.Windows.Forms.LinkLabel tellFriendsLink;
         private System.Windows.Forms.LinkLabel reasonsLink;
         private System.Windows.Forms.TextBox url;
-        private System.Windows.Forms.Label urlLink;
-        private System.Windows.Forms.Label urlExplainLink;
+        private System.Windows.Forms.Label urlLabel;
+        private System.Windows.Forms.Label urlExplainLabel;
         private System.Windows.Forms.ComboBox formatCombo;
-        private System.Windows.Forms.Label formatLink;
-        private System.Windows.Forms.Label destinationLink;
+        private System.Windows.Forms.Label formatLabel;
+        private System.Windows.Forms.Label destinationLabel;
         private System.Windows.Forms.PictureBox startPicture;
         private System.Windows.Forms.TextBox textBoxFolder;
         private System.Windows.Forms.Button buttonBrowse;
@@ -50,11 +50,11 @@ namespace YoutubeGrabber
             this.tellFriendsLink = new System.Windows.Forms.LinkLabel();
             this.reasonsLink = new System.Windows.Forms.LinkLabel();
             this.url = new System.Windows.Forms.TextBox();
-            this.urlLink = new System.Windows.Forms.Label();
-            this.urlExplainLink = new System.Windows.Forms.Label();
+            this.urlLabel = new System.Windows.Forms.Label();
+            this.urlExplainLabel = new System.Windows.Forms.Label();
             this.formatCombo = new System.Windows.Forms.ComboBox();
-            this.formatLink = new System.Windows.Forms.Label();
-            this.destinationLink = new System.Windows.Forms.Label();
+            this.formatLabel = new System.Windows.Forms.Label();
+            this.destinationLabel = new System.Windows.Forms.Label();
             this.startPicture = new System.Windows.Forms.PictureBox();
             this.textBoxFolder = new System.Windows.Forms.TextBox();
             this.buttonBrowse = new System.Windows.Forms.Button();
@@ -106,29 +106,29 @@ namespace YoutubeGrabber
             this.url.Size = new System.Drawing.Size(266, 20);
             this.url.TabIndex = 2;
             // 
-            // urlLink
+            // urlLabel
             // 
-            this.urlLink.AutoSize = true;
-            this.urlLink.BackColor = System.Drawing.Color.Transparent;
-            this.urlLink.Font = new System.Drawing.Font("Verdana", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
-            this.urlLink.ForeColor = System.Drawing.Color.White;
-            this.urlLink.Location = new System.Drawing.Point(14, 20);
-            this.urlLink.Name = "urlLink";
-            this.urlLink.Size = new System.Drawing.Size(254, 13);
-            this.urlLink.TabIndex = 3;
-            this.urlLink.Text = "Enter URL of the specific video if necessary";
+            this.urlLabel.AutoSize = true;
+            this.urlLabel.BackColor = System.Drawing.Color.Transparent;
+            this.urlLabel.Font = new System.Drawing.Font("Verdana", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
+            this.urlLabel.ForeColor = System.Drawing.Color.White;
+            this.urlLabel.Location = new System.Drawing.Point(14, 20);
+            this.urlLabel.Name = "urlLabel";
+            this.urlLabel.Size = new System.Drawing.Size(254, 13);
+            this.urlLabel.TabIndex = 3;
+            this.urlLabel.Text = "Enter URL of the specific video if necessary";
             // 
-            // urlExplainLink
+            // urlExplainLabel
             // 
-            this.urlExplainLink.AutoSize = true;
-            this.urlExplainLink.BackColor = System.Drawing.Color.Transparent;
-            this.urlExplainLink.Font = new System.Drawing.Font("Verdana", 7F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
-            this.urlExplainLink.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(212)))), ((int)(((byte)(214)))), ((int)(((byte)(214)))));
-            this.urlExplainLink.Location = new System.Drawing.Point(17, 56);
-            this.urlExplainLink.Name = "urlExplainLink";
-            this.urlExplainLink.Size = new System.Drawing.Size(243, 12);
-            this.urlExplainLink.TabIndex = 4;
-            this.urlExplainLink.Text = "ex: www.youtube.com/watch?v=2pUlpnJHtg";
+            this.urlExplainLabel.AutoSize = true;
+            this.urlExplainLabel.BackColor = System.Drawing.Color.Transparent;
+            this.urlExplainLabel.Font = new System.Drawing.Font("Verdana", 7F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
+            this.urlExplainLabel.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(212)))), ((int)(((byte)(214)))), ((int)(((byte)(214)))));
+            this.urlExplainLabel.Location = new System.Drawing.Point(17, 56);
+            this.urlExplainLabel.Name = "urlExplainLabel";
+            this.urlExplainLabel.Size = new System.Drawing.Size(243, 12);
+            this.urlExplainLabel.TabIndex = 4;
+            this.urlExplainLabel.Text = "ex: www.youtube.com/watch?v=2pUlpnJHtg";
             // 
             // formatCombo
             // 
@@ -139,29 +139,29 @@ namespace YoutubeGrabber
             this.formatCombo.Size = new System.Drawing.Size(266, 21);
             this.formatCombo.TabIndex = 5;
             // 
-            // formatLink
+            // formatLabel
             // 
-            this.formatLink.AutoSize = true;
-            this.formatLink.BackColor = System.Drawing.Color.Transparent;
-            this.formatLink.Font = new System.Drawing.Font("Verdana", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
-            this.formatLink.ForeColor = System.Drawing.Color.White;
-            this.formatLink.Location = new System.Drawing.Point(14, 76);
-            this.formatLink.Name = "formatLink";
-            this.formatLink.Size = new System.Drawing.Size(84, 13);
-            this.formatLink.TabIndex = 6;
-            this.formatLink.Text = "Select format";
+            this.formatLabel.AutoSize = true;
+            this.formatLabel.BackColor = System.Drawing.Color.Transparent;
+            this.formatLabel.Font = new System.Drawing.Font("Verdana", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
+            this.formatLabel.ForeColor = System.Drawing.Color.White;
+            this.formatLabel.Location = new System.Drawing.Point(14, 76);
+            this.formatLabel.Name = "formatLabel";
+            this.formatLabel.Size = new System.Drawing.Size(84, 13);
+            this.formatLabel.TabIndex = 6;
+            this.formatLabel.Text = "Select format";
             // 
-            // destinationLink
+            // destinationLabel
             // 
-            this.destinationLink.AutoSize = true;
-            this.destinationLink.BackColor = System.Drawing.Color.Transparent;
-            this.destinationLink.Font = new System.Drawing.Font("Verdana", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
-            this.destinationLink.ForeColor = System.Drawing.Color.White;
-            this.destinationLink.Location = new System.Drawing.Point(16, 182);
-            this.destinationLink.Name = "destinationLink";
-            this.destinationLink.Size = new System.Drawing.Size(116, 13);
-            this.destinationLink.TabIndex = 6;
-            this.destinationLink.Text = "Choose destination";
+            this.destinationLabel.AutoSize = true;
+            this.destinationLabel.BackColor = System.Drawing.Color.Transparent;
+            this.destinationLabel.Font = new System.Drawing.Font("Verdana", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
+            this.destinationLabel.ForeColor = System.Drawing.Color.White;
+            this.destinationLabel.Location = new System.Drawing.Point(16, 182);
+            this.destinationLabel.Name = "destinationLabel";
+            this.destinationLabel.Size = new System.Drawing.Size(116, 13);
+            this.destinationLabel.TabIndex = 6;
+            this.destinationLabel.Text = "Choose destination";
             // 
             // startPicture
             // 
@@ -222,11 +222,11 @@ namespace YoutubeGrabber
             this.Controls.Add(this.buttonBrowse);
             this.Controls.Add(this.textBoxFolder);
             this.Controls.Add(this.startPicture);
-            this.Controls.Add(this.destinationLink);
-            this.Controls.Add(this.formatLink);
+            this.Controls.Add(this.destinationLabel);
+            this.Controls.Add(this.formatLabel);
             this.Controls.Add(this.formatCombo);
-            this.Controls.Add(this.urlExplainLink);
-            this.Controls.Add(this.urlLink);
+            this.Controls.Add(this.urlExplainLabel);
+            this.Controls.Add(this.urlLabel);
             this.Controls.Add(this.url);
             this.Controls.Add(this.reasonsLink);
             this.Controls.Add(this.tellFriendsLink);
@@ -351,11 +351,11 @@ namespace YoutubeGrabber
             // shown.
             if (string.Empty == url.Text)
             {
-                Blink(urlLink);
+                Blink(urlLabel);
             }
             else if (folder == string.Empty || !Directory.Exists(folder))
             {
-                Blink(destinationLink);
+                Blink(destinationLabel);
             }
             else if (format == null)
             {
@@ -364,7 +364,7 @@ namespace YoutubeGrabber
             else
             {
                 // The resolution passed may be null if nothing is selected.
-                FormsContainer.Instance.Add("download", new Download(url.Text, format, GetResolution(), folder, name));
+                FormsContainer.Instance.Add("download", new Download(url.Text, format, resolution, folder, name));
             }
         }
 

@@ -155,8 +155,8 @@ namespace Tests
         public void StartPage_BlinksTheLabelOfTheFirstMissingInput()
         {
             Start start = (Start)window.CurrentPage();
-            Assert.Same(Support.Field<Label>(start, "urlLink"), StartWith(start, "", Path.Combine(window.Folder, "clip.avi")));
-            Assert.Same(Support.Field<Label>(start, "destinationLink"), StartWith(start, "www.youtube.com/watch?v=clip1", Path.Combine(window.Folder, "none", "clip.avi")));
+            Assert.Same(Support.Field<Label>(start, "urlLabel"), StartWith(start, "", Path.Combine(window.Folder, "clip.avi")));
+            Assert.Same(Support.Field<Label>(start, "destinationLabel"), StartWith(start, "www.youtube.com/watch?v=clip1", Path.Combine(window.Folder, "none", "clip.avi")));
             Assert.Same(start, window.CurrentPage());
         }
 
