@@ -26,7 +26,7 @@ namespace YoutubeGrabber
           this.linkToMovie = linkToMovie;
           InitializeComponent();
        }
-	    private System.Windows.Forms.PictureBox pictureBox2;
+	    private System.Windows.Forms.PictureBox completedPicture;
 	    private System.Windows.Forms.LinkLabel openLink;
 	    private System.Windows.Forms.PictureBox startNewPicture;
 	    private System.Windows.Forms.LinkLabel reasonsLink;
@@ -120,12 +120,12 @@ namespace YoutubeGrabber
       {
 	       this.openLink = new System.Windows.Forms.LinkLabel();
 	       this.startNewPicture = new System.Windows.Forms.PictureBox();
-	       this.pictureBox2 = new System.Windows.Forms.PictureBox();
+	       this.completedPicture = new System.Windows.Forms.PictureBox();
 	       this.reasonsLink = new System.Windows.Forms.LinkLabel();
 	       this.tellFriendsLink = new System.Windows.Forms.LinkLabel();
 	       this.linkLabelEmailVideo = new System.Windows.Forms.LinkLabel();
 	       ((System.ComponentModel.ISupportInitialize)(this.startNewPicture)).BeginInit();
-	       ((System.ComponentModel.ISupportInitialize)(this.pictureBox2)).BeginInit();
+	       ((System.ComponentModel.ISupportInitialize)(this.completedPicture)).BeginInit();
 	       this.SuspendLayout();
 	       // 
 	       // openLink
@@ -156,15 +156,15 @@ namespace YoutubeGrabber
 	       this.startNewPicture.TabStop = false;
 	       this.startNewPicture.Click += new System.EventHandler(this.startNewPicture_Click);
 	       // 
-	       // pictureBox2
+	       // completedPicture
 	       // 
-	       this.pictureBox2.Image = global::YoutubeGrabber.Properties.Resources.completed;
-	       this.pictureBox2.Location = new System.Drawing.Point(38, 27);
-	       this.pictureBox2.Name = "pictureBox2";
-	       this.pictureBox2.Size = new System.Drawing.Size(225, 46);
-	       this.pictureBox2.SizeMode = System.Windows.Forms.PictureBoxSizeMode.AutoSize;
-	       this.pictureBox2.TabIndex = 2;
-	       this.pictureBox2.TabStop = false;
+	       this.completedPicture.Image = global::YoutubeGrabber.Properties.Resources.completed;
+	       this.completedPicture.Location = new System.Drawing.Point(38, 27);
+	       this.completedPicture.Name = "completedPicture";
+	       this.completedPicture.Size = new System.Drawing.Size(225, 46);
+	       this.completedPicture.SizeMode = System.Windows.Forms.PictureBoxSizeMode.AutoSize;
+	       this.completedPicture.TabIndex = 2;
+	       this.completedPicture.TabStop = false;
 	       // 
 	       // reasonsLink
 	       // 
@@ -225,12 +225,12 @@ namespace YoutubeGrabber
 	       this.Controls.Add(this.tellFriendsLink);
 	       this.Controls.Add(this.startNewPicture);
 	       this.Controls.Add(this.openLink);
-	       this.Controls.Add(this.pictureBox2);
+	       this.Controls.Add(this.completedPicture);
 	       this.Name = "Complete";
 	       this.Size = new System.Drawing.Size(308, 468);
 	       this.Load += new System.EventHandler(this.Complete_Load);
 	       ((System.ComponentModel.ISupportInitialize)(this.startNewPicture)).EndInit();
-	       ((System.ComponentModel.ISupportInitialize)(this.pictureBox2)).EndInit();
+	       ((System.ComponentModel.ISupportInitialize)(this.completedPicture)).EndInit();
 	       this.ResumeLayout(false);
 	       this.PerformLayout();
 
