@@ -70,13 +70,11 @@ namespace Update.Framework.Communication
         /// <returns>The server's response; null without a server address</returns>
         public string Post(Hashtable items, string requestType, string serverAddress, ProxyData proxy)
         {
-            Encoding enc = Encoding.UTF8;
             Stream stream = OpenStream(items, requestType, serverAddress, proxy);
             if (stream == null) return null;
-            using (StreamReader readStream = new StreamReader(stream, enc, true))
+            using (StreamReader readStream = new StreamReader(stream, Encoding.UTF8, true))
             {
-                String retVal = readStream.ReadToEnd();
-                return retVal;
+                return readStream.ReadToEnd();
             }
         }
     }
