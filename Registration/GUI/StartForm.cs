@@ -581,7 +581,7 @@ namespace Registration.GUI
             graphics.TextRenderingHint = TextRenderingHint.AntiAlias;
             // The header is painted over the picture box on every Paint, using the project code
             // name.
-            graphics.DrawString(projectCodeName + " Registration", new Font("Trebuchet MS", 12), (Brush)new SolidBrush(Color.White), 13, 10);
+            graphics.DrawString(projectCodeName + " Registration", new Font("Trebuchet MS", 12), new SolidBrush(Color.White), 13, 10);
         }
 
         private void PictureBox1_Paint(object sender, PaintEventArgs e)
