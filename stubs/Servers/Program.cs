@@ -21,8 +21,8 @@ namespace Servers
             LicenceServer.Create(LicenceServer.DefaultPort).Start();
             UpdateServer.Create(UpdateServer.DefaultPort, version, updates).Start();
             VideoSite.Create(VideoSite.DefaultPort, videos).Start();
-            Console.WriteLine("Licence server on 127.0.0.1:8641, update server on 127.0.0.1:8642 (offering " + version
-                + "), video site on 127.0.0.1:8643");
+            Console.WriteLine("Licence server on 127.0.0.1:" + LicenceServer.DefaultPort + ", update server on 127.0.0.1:"
+                + UpdateServer.DefaultPort + " (offering " + version + "), video site on 127.0.0.1:" + VideoSite.DefaultPort);
             Thread.Sleep(Timeout.Infinite);
         }
     }
